@@ -28,7 +28,7 @@ public class ShieldBlock : MonoBehaviour
         //ЕСЛИ ПОПАЛ НЕВЗРЫВНОЙ СНАРЯД
         if (col.tag == "EnemyMissile" && !Guney.GetComponent<GuneyController>().Dead && !Guney.GetComponent<GuneyController>().DamageTaken && !Guney.GetComponent<GuneyController>().DamageTakenCooldown && col.GetComponent<Arrow>().type != Arrow.Type.Explosive) {
             if (!col.GetComponent<Arrow>().noShield) {
-                if (col.GetComponent<Arrow>().damageType == Arrow.DamageType.physics) {
+                if (col.GetComponent<Arrow>().damageType == Arrow.DamageType.physical) {
                     // Damage scales with the matching resist, e.g. damagePercent 50 and
                     // damageResist 40 give 0.5 * 40 = 20.
                     dmg = col.GetComponent<Arrow>().damagePercent/100f * Guney.GetComponent<GuneyStats>().damageResist;
@@ -75,13 +75,13 @@ public class ShieldBlock : MonoBehaviour
             // Shield-piercing missiles ignore limitMissileBlock and pass percentBlock percent of
             // the damage, e.g. dmg 20 with percentBlock 30 takes 6 health.
             if (col.GetComponent<Arrow>().noShield) {
-               if (col.GetComponent<Arrow>().damageType == Arrow.DamageType.physics) {
+               if (col.GetComponent<Arrow>().damageType == Arrow.DamageType.physical) {
                    dmg = col.GetComponent<Arrow>().damagePercent/100f * Guney.GetComponent<GuneyStats>().damageResist;
                }
                 if (col.GetComponent<Arrow>().damageType == Arrow.DamageType.fire) {
                     dmg = col.GetComponent<Arrow>().damagePercent/100f * Guney.GetComponent<GuneyStats>().magicResist;
                 }
-                // If damageType is neither physics nor fire, dmg keeps the value left by the
+                // If damageType is neither physical nor fire, dmg keeps the value left by the
                 // previous hit.
                 Guney.GetComponent<GuneyStats>().health -= dmg/100f * percentBlock;
                 Text dmgText = Instantiate(Guney.GetComponent<GuneyController>().text, Guney.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, Guney.GetComponent<GuneyController>().textSpawn.transform.parent);

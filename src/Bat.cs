@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Bat : MonoBehaviour
+{
+    public bool agr;
+
+    public void attack()
+    {
+        agr = true;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BatriderCont : MonoBehaviour
+{
+    public bool agr;
+
+    public void start()
+    {
+        agr = true;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CeilingSpikes : MonoBehaviour
+{
+    public float damage;
+
+    public void destr()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DariusCont : MonoBehaviour
+{
+    public int gunsNumber;
+}

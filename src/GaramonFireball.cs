@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GaramonFireball : MonoBehaviour
+{
+    public GameObject Guney;
+    public Transform flameSpawn;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GuneyMagic : MonoBehaviour
+{
+    public GameObject IceSkills;
+}

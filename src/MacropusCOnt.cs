@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MacropusCOnt : MonoBehaviour
+{
+    public bool agr;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MovingEnemy : MonoBehaviour
+{
+    public float speed;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SorcererCont : MonoBehaviour
+{
+    public bool agr;
+    public float moveObjSpeed;
+
+    public void start()
+    {
+        agr = true;
+    }
+}

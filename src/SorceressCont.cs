@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SorceressCont : MonoBehaviour
+{
+    public bool agr;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WingedDemonCont : MonoBehaviour
+{
+    public bool agr;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class alchCont : MonoBehaviour
+{
+    public bool agr;
+    public bool cooldown;
+}

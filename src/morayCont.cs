@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class morayCont : MonoBehaviour
+{
+    public bool agr;
+    public float moveObjSpeed;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class plotsObjects : MonoBehaviour
+{
+    public bool isTrue;
+}

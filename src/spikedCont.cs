@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class spikedCont : MonoBehaviour
+{
+    public bool agr;
+    public float agrSpeed;
+
+    public void start()
+    {
+        agr = true;
+    }
+}

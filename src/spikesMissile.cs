@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class spikesMissile : MonoBehaviour
+{
+    public GameObject Guney;
+}
