@@ -86,6 +86,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> live = new List<GameObject>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Takes an object out of the scene, as an asset to instantiate from.</summary>
         public static GameObject ToPrefab(GameObject prefab)
@@ -135,7 +136,12 @@ namespace UnityEngine
             {
                 behaviour.started = true;
             }
-            MethodInfo method = behaviour.GetType().GetMethod(step, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            var key = (behaviour.GetType(), step);
+            if (!methods.TryGetValue(key, out MethodInfo method))
+            {
+                method = behaviour.GetType().GetMethod(step, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                methods[key] = method;
+            }
             if (method != null)
             {
                 Invoke(method, behaviour, null);
