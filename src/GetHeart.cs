@@ -10,6 +10,7 @@ public class GetHeart : MonoBehaviour
         if (col.tag == "Guney" && !one && col.GetComponent<GuneyStats>().health < col.GetComponent<GuneyStats>().maxHealth)
         {
             col.GetComponent<GuneyStats>().health = col.GetComponent<GuneyStats>().health + (col.GetComponent<GuneyStats>().maxHealth / 100 * 12f);
+            col.GetComponent<GuneyStats>().UpdateStats();
             Text Damaga = Instantiate(col.GetComponent<GuneyController>().textHeal, col.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, col.GetComponent<GuneyController>().textSpawn.transform.parent) as Text;
             Damaga.text = "+" + Mathf.RoundToInt(col.GetComponent<GuneyStats>().maxHealth / 100 * 12);
             col.GetComponent<GuneyController>().play(col.GetComponent<GuneyController>().getHeart);

@@ -20,6 +20,14 @@ public class SavePoint : MonoBehaviour
         {
             enemy.enemySave();
         }
+        foreach (itemScript item in FindObjectsOfType<itemScript>(true))
+        {
+            if (item.isOpen)
+            {
+                PlayerPrefs.SetInt(item.itemName + "Open", 1);
+                PlayerPrefs.SetInt(item.itemName + "Number", item.number);
+            }
+        }
         PlayerPrefs.Save();
     }
 }

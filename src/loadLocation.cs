@@ -166,6 +166,8 @@ public class loadLocation : MonoBehaviour
     }
     private void PurchaseManager_OnPurchaseNonConsumable(PurchaseEventArgs args)
     {
+        if (!this)
+            return;
         Debug.Log("NonCons: " + args.purchasedProduct.definition.id);
         PlayerPrefs.SetInt("RemAd", 1);
         remAdButton.interactable = false;
@@ -173,6 +175,8 @@ public class loadLocation : MonoBehaviour
     }
     private void PurchaseManager_OnPurchaseConsumable(PurchaseEventArgs args)
     {
+        if (!this)
+            return;
         if (args.purchasedProduct.definition.id == "gold_1")
         {
             int DonGold = PlayerPrefs.GetInt("DonGold");

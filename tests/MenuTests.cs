@@ -147,6 +147,21 @@ public class MenuTests
         Assert.False(menu.remAdButton.interactable);
         Assert.Equal(1, PlayerPrefs.GetInt("RemAd"));
         Assert.False(Menu().remAdButton.interactable);
+
+        menu.NEWGAME();
+        foreach (Transform t in Object.FindObjectsOfType<Transform>())
+        {
+            if (t.gameObject != shop.gameObject)
+            {
+                Object.Destroy(t.gameObject);
+            }
+        }
+        menu = Menu();
+        Assert.Equal("100000", menu.goldText.text);
+        shop.BuyConsumable("gold_1");
+        Assert.Equal(200000, PlayerPrefs.GetInt("Gold"));
+        Assert.Equal(200000, PlayerPrefs.GetInt("DonGold"));
+        Assert.Equal("200000", menu.goldText.text);
     }
 
     [Fact]
@@ -169,11 +184,35 @@ public class MenuTests
         Statistics st = stats.StatisticsScript.GetComponent<Statistics>();
         st.EnemiesKilled = 5;
         st.minutes = 7f;
+        string[] names = { "Elixir", "Tonic", "Scroll" };
+        GameObject itemMenu = World.New("itemMenu");
+        for (int i = 0; i < names.Length; i++)
+        {
+            itemScript item = ItemTests.Item(hero, itemScript.ItemType.healPotion, i + 2);
+            item.itemName = names[i];
+            item.isOpen = i < 2;
+            item.transform.SetParent(itemMenu.transform);
+        }
+        World.Frames(1);
+        itemMenu.SetActive(false);
         point.save();
         Assert.Equal(2, PlayerPrefs.GetInt("LoadPosition"));
         Assert.Equal(5, PlayerPrefs.GetInt("Stat_2"));
         Assert.Equal(2, PlayerPrefs.GetInt("enemy_8_kills"));
         Assert.Equal(1, PlayerPrefs.GetInt("Boar"));
         Assert.Equal("250|3|40/200|Port|00 : 07 : 00", Shown(Menu()));
+
+        foreach (Transform t in Object.FindObjectsOfType<Transform>(true))
+        {
+            Object.Destroy(t.gameObject);
+        }
+        itemScript[] loaded = names.Select(n => ItemTests.Item(hero, itemScript.ItemType.healPotion, 0)).ToArray();
+        for (int i = 0; i < names.Length; i++)
+        {
+            loaded[i].itemName = names[i];
+        }
+        World.Frames(1);
+        Assert.Equal("True 2,True 3,False 0", string.Join(",", loaded.Select(item => item.isOpen + " " + item.number)));
+        Assert.False(loaded[2].ButtonInEnquipment.interactable);
     }
 }

@@ -144,6 +144,11 @@ public class WorldObjectsTests
         Assert.Equal("+12", label.text);
         Assert.Equal(hero.GetComponent<GuneyController>().getHeart, hero.GetComponent<AudioSource>().playedOnce.Single());
         Assert.False(heart);
+
+        stats.maxHealth = 125f;
+        stats.health = 120f;
+        Take(Object.Instantiate(hero.GetComponent<GuneyController>().heart));
+        Assert.Equal(125f, stats.health);
     }
 
     [Fact]

@@ -157,6 +157,11 @@ namespace UnityEngine
             return Engine.live.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
         }
 
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
+        {
+            return Engine.live.Where(o => includeInactive || o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
+        }
+
         public override string ToString()
         {
             return name;
