@@ -255,6 +255,7 @@ public class EnemyStats : MonoBehaviour{
 			}
 			if(!GetComponent<enemyDamageTaken>().damageTaken&&col.GetComponent<Weapon>().IceHammer){
 				Text clone = Instantiate(text,textSpawn.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+				float healthBefore = Health;
 				// Only ice book levels 2 to 5 change Health. The skill value is a fraction scaled
 				// by 100 to make a percent. For example, damage 20, ResistIce 50 and skill 1.5
 				// give 20/100*50/100*150 = 15.
@@ -278,9 +279,9 @@ public class EnemyStats : MonoBehaviour{
 				ResistIceText.GetComponent<EnemyBestiary>().stateText = (ResistIce + "%");
 				ResistIceText.text = "" + ResistIce + "%";
 				ResistIceText.GetComponent<EnemyBestiary>().IsOpen = true;
-				// Book experience is only granted while the book is below level 5.
+				// Book experience, the damage just dealt, is only granted while the book is below level 5.
 				if(hero.GetComponent<GuneyStats>().AdditionalWeapon.GetComponent<book>().level<5){
-				    hero.GetComponent<GuneyStats>().AdditionalWeapon.GetComponent<book>().bookExp(hero.GetComponent<GuneyStats>().damage/100*ResistIce/100*(hero.GetComponent<GuneyMagic>().IceSkills.GetComponent<book>().Skill_1_Damage_LVL_5*100f));
+				    hero.GetComponent<GuneyStats>().AdditionalWeapon.GetComponent<book>().bookExp(healthBefore - Health);
 				}
 				if(Health>0){
 					 agr(true);

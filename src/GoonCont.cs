@@ -146,8 +146,8 @@ public class GoonCont : MonoBehaviour
                         GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(attackCycle); attCyc = 0;
                     }
                 }
-                // att keeps the end sound to a single play per swing; it is reset only when the
-                // swing finishes.
+                // att keeps the end sound to a single play per swing; it is reset when the swing
+                // finishes or a hit stops it.
                 if (attackTimer >= 1.8f && !att)
                 {
                     GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(attackEnd); att = true; } //SOUND
@@ -190,7 +190,7 @@ public class GoonCont : MonoBehaviour
                 GetComponent<Animator>().SetBool("Attack", false);
                 GetComponent<Animator>().SetBool("Run", false);
                 attack = false;
-                attackTimer = 0f;
+                attackTimer = 0f; att = false;
 
                 dmgTimer += Time.deltaTime;
 
@@ -228,6 +228,7 @@ public class GoonCont : MonoBehaviour
         GetComponent<Animator>().SetBool("Attack", false);
         GetComponent<Animator>().SetBool("Run", false);
         attack = false;
+        agr = false; DamageTaken = false;
         weapColl.SetActive(false); //Чтобы оружие больше не колило Гуни
         #endregion
 
@@ -309,11 +310,11 @@ public class GoonCont : MonoBehaviour
 
                 // Only Russian gets stateText here, unlike the bestiary button above, which also
                 // covers Belarusian and Ukrainian.
-                if (Application.systemLanguage == SystemLanguage.Russian)
+                if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)
                 {
                     GetComponent<EnemyStats>().trophyText.text = GetComponent<EnemyStats>().trophyText.GetComponent<EnemyBestiary>().stateText;
                 }
-                if (Application.systemLanguage != SystemLanguage.Russian)
+                if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian)
                 {
                     GetComponent<EnemyStats>().trophyText.text = GetComponent<EnemyStats>().trophyText.GetComponent<EnemyBestiary>().EngStateText;
                 }

@@ -85,7 +85,7 @@ public class KnightCont : MonoBehaviour {
         if (!oneDead)
         {           
             // Death is checked before the attack blocks, but oneDead is only set at the end of
-            // dead(), so the rest of this frame still runs.
+            // dead(), so the rest of this frame still runs with the flags dead() cleared.
             if (GetComponent<EnemyStats>().Health <= 0)
             {
                 dead();
@@ -301,6 +301,7 @@ public class KnightCont : MonoBehaviour {
                     at_3_end = false;
                     at_3_dive = false;
                     cooldown = true;
+                    GetComponent<Animator>().SetBool("Attack3_1", false);
                     GetComponent<Animator>().SetBool("Attack3_2", false);
                 }
             }
@@ -410,6 +411,7 @@ public class KnightCont : MonoBehaviour {
                 attack_1 = false;
                 attack_2 = false;
                 attack_3 = false;
+                attack_1_Stage = 0;
                 at_1_one = false;
                 at_1_1_one = false;
                 at_1_2_one = false;
@@ -480,6 +482,8 @@ public class KnightCont : MonoBehaviour {
         attack_1 = false;
         attack_2 = false;
         attack_3 = false;
+        cooldown = false;
+        DamageTaken = false;
         weaponCollider.SetActive(false);
         weaponCollider_2.SetActive(false);
         GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(deadSound);
@@ -530,13 +534,13 @@ public class KnightCont : MonoBehaviour {
                 GameObject itemGroud = Instantiate(trophy, transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
                 itemGroud.GetComponent<GetEnquip>().itemScript = trophyScript;
                 GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().StatisticsScript.GetComponent<Statistics>().EquipmentsDropped++;
-                // Unlike the bestiary button above, only Russian picks the localized trophy text
-                // here; Ukrainian and Belarusian get the English text.
-                if (Application.systemLanguage == SystemLanguage.Russian)
+                // Like the bestiary button above, Russian, Ukrainian and Belarusian pick the
+                // localized trophy text.
+                if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)
                 {
                     GetComponent<EnemyStats>().trophyText.text = GetComponent<EnemyStats>().trophyText.GetComponent<EnemyBestiary>().stateText;
                 }
-                if (Application.systemLanguage != SystemLanguage.Russian)
+                if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian)
                 {
                     GetComponent<EnemyStats>().trophyText.text = GetComponent<EnemyStats>().trophyText.GetComponent<EnemyBestiary>().EngStateText;
                 }

@@ -273,9 +273,10 @@ public class boarCont : MonoBehaviour
         GetComponent<Animator>().SetBool("Attack_1", false);
         GetComponent<Animator>().SetBool("Attack_2", false);
         GetComponent<Animator>().SetBool("Run", false);
-        // Only attack_1 is cleared; oneDead stops Update anyway, so neither attack branch runs
-        // again.
+        // Of the attacks only attack_1 is cleared, and cooldown so that no attack starts later in
+        // this frame; oneDead stops Update anyway, so neither attack branch runs again.
         attack_1 = false;
+        cooldown = false;
 
         GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(deadSound);
 
@@ -351,11 +352,11 @@ public class boarCont : MonoBehaviour
 
                 GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().StatisticsScript.GetComponent<Statistics>().EquipmentsDropped++;
 
-                if (Application.systemLanguage == SystemLanguage.Russian)
+                if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)
                 {
                     GetComponent<EnemyStats>().trophyText.text = GetComponent<EnemyStats>().trophyText.GetComponent<EnemyBestiary>().stateText;
                 }
-                if (Application.systemLanguage != SystemLanguage.Russian)
+                if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian)
                 {
                     GetComponent<EnemyStats>().trophyText.text = GetComponent<EnemyStats>().trophyText.GetComponent<EnemyBestiary>().EngStateText;
                 }

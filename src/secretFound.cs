@@ -6,10 +6,11 @@ public class secretFound : MonoBehaviour
     public int secretID;
 
     void OnTriggerEnter2D(Collider2D col) {
-        // Only counts while no "secret" + secretID key exists in PlayerPrefs; nothing here writes
-        // that key, so each entry into the trigger adds one until something else sets it.
+        // Only counts while no "secret" + secretID key exists in PlayerPrefs; the first entry
+        // writes that key, so each secret counts once.
         if (col.tag == "Guney" && !(PlayerPrefs.HasKey("secret" + secretID))) {
             col.GetComponent<GuneyStats>().StatisticsScript.GetComponent<Statistics>().SecretsFound ++;
+            PlayerPrefs.SetInt("secret" + secretID, 1);
         }
     }
 }

@@ -59,7 +59,7 @@ public class BoarTests
     {
         var hero = World.Hero();
         var c = Boar(hero); var s = c.GetComponent<EnemyStats>();
-        s.Health = 0;
+        c.start(); s.Health = 0;
         World.Frames(10);
         var st = hero.GetComponent<GuneyStats>().StatisticsScript.GetComponent<Statistics>();
         var page = s.bestiaryButton.GetComponent<EnemyBestiary>();
@@ -70,6 +70,7 @@ public class BoarTests
         Assert.Equal("BoarEN", page.buttonText.text);
         Assert.Single(hero.GetComponent<AudioSource>().playedOnce, c.deadSound);
         Assert.True(c.GetComponent<Animator>().GetBool("Dead"));
+        Assert.False(c.GetComponent<Animator>().GetBool("Run"));
         Assert.Empty(World.Spawned<GetHeart>("Heart"));
         Assert.Empty(World.Spawned<GetEnquip>("Tusk"));
 

@@ -111,7 +111,7 @@ public class EnemyStatsTests
         Assert.Equal(85f, es.Health);
         Assert.Equal("-15", Last.text);
         Assert.Equal("50%", es.ResistIceText.text);
-        Assert.True(b.exp > 0f);
+        Assert.Equal(15f, b.exp);
         World.Frames(1);
         b.level = 5;
         float exp = b.exp;

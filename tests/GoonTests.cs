@@ -60,7 +60,7 @@ public class GoonTests
     {
         var hero = World.Hero();
         var c = Goon(hero); var s = c.GetComponent<EnemyStats>();
-        s.Health = 0;
+        c.agr = true; c.DamageTaken = true; s.Health = 0;
         World.Frames(1);
         c.weapColl.SetActive(true);
         World.Frames(10);
@@ -74,12 +74,14 @@ public class GoonTests
         Assert.Equal("GoonEN", page.buttonText.text);
         Assert.Single(hero.GetComponent<AudioSource>().playedOnce, c.deadSound);
         Assert.True(c.GetComponent<Animator>().GetBool("Dead"));
+        Assert.False(c.GetComponent<Animator>().GetBool("DamageTaken"));
         Assert.Empty(World.Spawned<GetHeart>("Heart"));
         Assert.Empty(World.Spawned<GetEnquip>("Sword"));
 
         var c2 = Goon(hero); var s2 = c2.GetComponent<EnemyStats>();
-        s2.bestiaryButton = s.bestiaryButton; s2.Health = 0;
+        s2.bestiaryButton = s.bestiaryButton; s2.Health = 0; c2.agr = true;
         World.Frames(10);
+        Assert.False(c2.GetComponent<Animator>().GetBool("Attack") || c2.GetComponent<Animator>().GetBool("Run"));
         Assert.Equal(new[] { 2, 1, 1 }, new[] { st.EnemiesKilled, st.EnemiesFound, st.EquipmentsDropped });
         Assert.Equal(18f, hero.GetComponent<GuneyStats>().Exp);
         Assert.Same(c2.trophyScript, World.Spawned<GetEnquip>("Sword").Single().itemScript);

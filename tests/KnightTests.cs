@@ -73,6 +73,15 @@ public class KnightTests
         Assert.True(c.GetComponent<Animator>().GetBool("DamageTaken"));
         World.Frames(6);
         Assert.False(c.DamageTaken);
+        // A stun in attack 1's second cycle sends the next attack 1 through both cycles again.
+        c.cooldown = false; c.attack_1 = true;
+        World.Run(1.5f);
+        c.DamageTaken = true;
+        World.Run(0.6f);
+        c.cooldown = false; c.attack_1 = true;
+        World.Run(1.3f);
+        Assert.True(c.attack_1);
+        c.attack_1 = false; c.cooldown = true;
         hero.transform.position = new Vector3(-7, 0);
         World.Frames(10);
         Assert.True(c.attack_1 || c.attack_2 || c.attack_3);
@@ -83,7 +92,7 @@ public class KnightTests
     {
         var hero = World.Hero();
         var c = Knight(hero); var s = c.GetComponent<EnemyStats>();
-        s.Health = 0;
+        c.DamageTaken = true; s.Health = 0;
         World.Frames(1);
         c.weaponCollider.SetActive(true); c.weaponCollider_2.SetActive(true);
         World.Frames(10);
@@ -97,12 +106,15 @@ public class KnightTests
         Assert.Equal("KnightEN", page.buttonText.text);
         Assert.Single(hero.GetComponent<AudioSource>().playedOnce, c.deadSound);
         Assert.True(c.GetComponent<Animator>().GetBool("Dead"));
+        Assert.False(c.GetComponent<Animator>().GetBool("DamageTaken"));
         Assert.Empty(World.Spawned<GetHeart>("Heart"));
         Assert.Empty(World.Spawned<GetEnquip>("Helm"));
 
         var c2 = Knight(hero); var s2 = c2.GetComponent<EnemyStats>();
         s2.bestiaryButton = s.bestiaryButton; s2.Health = 0;
+        c2.cooldownDuration = 0; c2.start();
         World.Frames(10);
+        Assert.DoesNotContain(new[] { "Attack1_1", "Attack_2", "Attack3_1" }, c2.GetComponent<Animator>().GetBool);
         Assert.Equal(new[] { 2, 1, 1 }, new[] { st.EnemiesKilled, st.EnemiesFound, st.EquipmentsDropped });
         Assert.Equal(22f, hero.GetComponent<GuneyStats>().Exp);
         Assert.Same(c2.trophyScript, World.Spawned<GetEnquip>("Helm").Single().itemScript);

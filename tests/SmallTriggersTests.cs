@@ -37,7 +37,6 @@ public class SmallTriggersTests
         Assert.True(ui.GetBool("UnHide"));
         Assert.False(ui.GetBool("Hide"));
 
-        PlayerPrefs.SetInt("secret3", 1);
         World.Touch(secret, "OnTriggerEnter2D", hero);
         World.Touch(sneak, "OnTriggerExit2D", hero);
         World.Touch(sign, "OnTriggerExit2D", hero);
