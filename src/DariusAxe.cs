@@ -31,7 +31,7 @@ public class DariusAxe : MonoBehaviour
                 rotating = false;
                 GetComponent<Arrow>().speed = -speed;
                 // Disabling the component stops Update, so the reversed speed stays fixed.
-                GetComponent<DariusAxe>().enabled = false;
+                enabled = false;
             }
         }
     }

@@ -163,7 +163,7 @@ public class EnemyStats : MonoBehaviour{
 			// hero damage 50 gives 5 per tick and 25 in total over about 1.5 s.
 			if(poisonTimer>=0.3f&&poisonProks<=4){
 				Health -= hero.GetComponent<GuneyStats>().damage/100f*10f;
-				Text clone = Instantiate(hero.GetComponent<GuneyController>().textPoison,textSpawn.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+				Text clone = Instantiate(hero.GetComponent<GuneyController>().textPoison,textSpawn.transform.position,Quaternion.identity,textSpawn.transform.parent);
 				clone.text = "-" + Mathf.RoundToInt(hero.GetComponent<GuneyStats>().damage/100f*10f);
 				hero.GetComponent<GuneyController>().play(hero.GetComponent<GuneyController>().poisonDamage);
 				poisonTimer = 0f;
@@ -191,7 +191,7 @@ public class EnemyStats : MonoBehaviour{
 			// shield's percentBlock. For example, 40 damage, 50 resist and 30 block give
 			// 40/100*50/100*30 = 6.
 			hero.GetComponent<GuneyStats>().health -= damage/100*hero.GetComponent<GuneyStats>().damageResist/100*col.GetComponent<ShieldBlock>().percentBlock;
-			Text clone = Instantiate(hero.GetComponent<GuneyController>().text,hero.GetComponent<GuneyController>().textSpawn.transform.position,Quaternion.identity,hero.GetComponent<GuneyController>().textSpawn.transform.parent) as Text;
+			Text clone = Instantiate(hero.GetComponent<GuneyController>().text,hero.GetComponent<GuneyController>().textSpawn.transform.position,Quaternion.identity,hero.GetComponent<GuneyController>().textSpawn.transform.parent);
 			clone.text = "-" + Mathf.RoundToInt(damage/100*hero.GetComponent<GuneyStats>().damageResist/100*col.GetComponent<ShieldBlock>().percentBlock);
 			// The hero is pushed away from the enemy at half the normal knockback. A side of
 			// exactly 0 counts as pushing to the right.
@@ -221,7 +221,7 @@ public class EnemyStats : MonoBehaviour{
 			// Ice hammer and familiar hits are excluded here and handled in their own branches
 			// below.
 			if(hero.GetComponent<GuneyController>().attack&&!GetComponent<enemyDamageTaken>().damageTaken&&!col.GetComponent<Weapon>().IceHammer&&!col.GetComponent<Weapon>().Familiar){
-				 Text clone = Instantiate(text,textSpawn.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+				 Text clone = Instantiate(text,textSpawn.transform.position,Quaternion.identity,textSpawn.transform.parent);
 				 if(hero.GetComponent<GuneyController>().type == GuneyController.AttackType.Stab){
 					// Stab damage uses ResistCol. For example, hero damage 20 with ResistCol 150
 					// deals 30.
@@ -254,7 +254,7 @@ public class EnemyStats : MonoBehaviour{
 				 }
 			}
 			if(!GetComponent<enemyDamageTaken>().damageTaken&&col.GetComponent<Weapon>().IceHammer){
-				Text clone = Instantiate(text,textSpawn.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+				Text clone = Instantiate(text,textSpawn.transform.position,Quaternion.identity,textSpawn.transform.parent);
 				float healthBefore = Health;
 				// Only ice book levels 2 to 5 change Health. The skill value is a fraction scaled
 				// by 100 to make a percent. For example, damage 20, ResistIce 50 and skill 1.5
@@ -291,7 +291,7 @@ public class EnemyStats : MonoBehaviour{
 			if(col.GetComponent<Weapon>().Familiar&&!GetComponent<enemyDamageTaken>().FamiliarDmgTaken){
 				// The familiar's number is spawned 1.2 units higher so it does not overlap the
 				// hero's own damage number.
-				Text clone = Instantiate(text,new Vector2(textSpawn.transform.position.x,textSpawn.transform.position.y+1.2f),Quaternion.identity,textSpawn.transform.parent) as Text;
+				Text clone = Instantiate(text,new Vector2(textSpawn.transform.position.x,textSpawn.transform.position.y+1.2f),Quaternion.identity,textSpawn.transform.parent);
 				// Familiar damage is flat and ignores resistances.
 				Health -= hero.GetComponent<GuneyStats>().AdditionalWeapon.GetComponent<Familiar>().damage;
 				clone.text= "-" + Mathf.RoundToInt(hero.GetComponent<GuneyStats>().AdditionalWeapon.GetComponent<Familiar>().damage);
@@ -314,7 +314,7 @@ public class EnemyStats : MonoBehaviour{
 				// times the arrow's damagePercent. For example, damage 20, resistance 80 and
 				// percent 150 give 24.
 				if(col.GetComponent<Arrow>().damageType == Arrow.DamageType.physical){
-					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent);
 					if(col.GetComponent<Arrow>().TextOnEnemy){
 						clone.rectTransform.localPosition = new Vector2(col.GetComponent<Arrow>().textXPosition,col.GetComponent<Arrow>().textYPosition);
 					}
@@ -325,7 +325,7 @@ public class EnemyStats : MonoBehaviour{
 					ResistColText.GetComponent<EnemyBestiary>().IsOpen = true;
 				 }
 				if(col.GetComponent<Arrow>().damageType == Arrow.DamageType.fire){
-					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent);
 					if(col.GetComponent<Arrow>().TextOnEnemy){
 						clone.rectTransform.localPosition = new Vector2(col.GetComponent<Arrow>().textXPosition,col.GetComponent<Arrow>().textYPosition);
 					}
@@ -340,7 +340,7 @@ public class EnemyStats : MonoBehaviour{
 					}
 				 }
 				if(col.GetComponent<Arrow>().damageType == Arrow.DamageType.ice){
-					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent);
 					if(col.GetComponent<Arrow>().TextOnEnemy){
 						clone.rectTransform.localPosition = new Vector2(col.GetComponent<Arrow>().textXPosition,col.GetComponent<Arrow>().textYPosition);
 					}
@@ -354,7 +354,7 @@ public class EnemyStats : MonoBehaviour{
 					}
 				 }
 				if(col.GetComponent<Arrow>().damageType == Arrow.DamageType.lightning){
-					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent);
 					if(col.GetComponent<Arrow>().TextOnEnemy){
 						// With TextOnEnemy, lightning text snaps to the enemy's text spawn point
 						// instead of using the arrow's offsets.
@@ -370,7 +370,7 @@ public class EnemyStats : MonoBehaviour{
 					}
 				 }
 				if(col.GetComponent<Arrow>().damageType == Arrow.DamageType.wind){
-					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent);
 					if(col.GetComponent<Arrow>().TextOnEnemy){
 						clone.rectTransform.localPosition = new Vector2(col.GetComponent<Arrow>().textXPosition,col.GetComponent<Arrow>().textYPosition);
 					}
@@ -384,7 +384,7 @@ public class EnemyStats : MonoBehaviour{
 					}
 				 }
 				if(col.GetComponent<Arrow>().damageType == Arrow.DamageType.stone){
-					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent);
 					if(col.GetComponent<Arrow>().TextOnEnemy){
 						clone.rectTransform.localPosition = new Vector2(col.GetComponent<Arrow>().textXPosition,col.GetComponent<Arrow>().textYPosition);
 					}
@@ -398,7 +398,7 @@ public class EnemyStats : MonoBehaviour{
 					}
 				 }
 				if(col.GetComponent<Arrow>().damageType == Arrow.DamageType.light){
-					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent);
 					if(col.GetComponent<Arrow>().TextOnEnemy){
 						clone.rectTransform.localPosition = new Vector2(col.GetComponent<Arrow>().textXPosition,col.GetComponent<Arrow>().textYPosition);
 					}
@@ -412,7 +412,7 @@ public class EnemyStats : MonoBehaviour{
 					}
 				 }
 				if(col.GetComponent<Arrow>().damageType == Arrow.DamageType.dark){
-					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent);
 					if(col.GetComponent<Arrow>().TextOnEnemy){
 						clone.rectTransform.localPosition = new Vector2(col.GetComponent<Arrow>().textXPosition,col.GetComponent<Arrow>().textYPosition);
 					}
@@ -427,7 +427,7 @@ public class EnemyStats : MonoBehaviour{
 				 }
 				// Pure damage skips resistances and reveals no bestiary entry.
 				if(col.GetComponent<Arrow>().damageType == Arrow.DamageType.pure){
-					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent) as Text;
+					Text clone = Instantiate(text,col.transform.position,Quaternion.identity,textSpawn.transform.parent);
 					if(col.GetComponent<Arrow>().TextOnEnemy){
 						clone.rectTransform.localPosition = new Vector2(col.GetComponent<Arrow>().textXPosition,col.GetComponent<Arrow>().textYPosition);
 					}
@@ -444,7 +444,7 @@ public class EnemyStats : MonoBehaviour{
 			// The explosion copies the arrow's damage and text offsets, so its own hits scale the
 			// same way. It is parented next to the room's destruction effects.
 			if(col.GetComponent<Arrow>().type == Arrow.Type.Explosive){
-				GameObject explos =  Instantiate(col.GetComponent<Arrow>().ExplosiveEffect,col.transform.position,Quaternion.identity,hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent) as GameObject;
+				GameObject explos = Instantiate(col.GetComponent<Arrow>().ExplosiveEffect,col.transform.position,Quaternion.identity,hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
 				explos.GetComponent<Arrow>().Guney = hero;
 				explos.GetComponent<Arrow>().damagePercent = col.GetComponent<Arrow>().damagePercent;
 				explos.GetComponent<Arrow>().textXPosition = col.GetComponent<Arrow>().textXPosition;
@@ -472,7 +472,7 @@ public class EnemyStats : MonoBehaviour{
 			// Full contact damage scaled by damageResist. For example, 40 damage with 50 resist
 			// gives 20.
 			col.GetComponent<GuneyStats>().health -= damage/100*col.GetComponent<GuneyStats>().damageResist;
-			Text clone = Instantiate(col.GetComponent<GuneyController>().text,col.GetComponent<GuneyController>().textSpawn.transform.position,Quaternion.identity,col.GetComponent<GuneyController>().textSpawn.transform.parent) as Text;
+			Text clone = Instantiate(col.GetComponent<GuneyController>().text,col.GetComponent<GuneyController>().textSpawn.transform.position,Quaternion.identity,col.GetComponent<GuneyController>().textSpawn.transform.parent);
 			clone.text = "-" + Mathf.RoundToInt(damage/100*col.GetComponent<GuneyStats>().damageResist);
 			// Full knockback away from the enemy, twice the knockback of a shield block.
 			float side = col.transform.position.x-transform.position.x;

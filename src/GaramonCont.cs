@@ -586,13 +586,13 @@ public class GaramonCont : MonoBehaviour
                     sphSpawnTimer+=Time.deltaTime;
                     if (sphSpawnTimer >= 0.24f && spheres_2_Number < 7)
                     {
-                        GameObject fb1 = Instantiate(this.sphere_2, this.sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_1.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
+                        GameObject fb1 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_1.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
                         fb1.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
-                        GameObject fb2 = Instantiate(this.sphere_2, this.sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_2.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
+                        GameObject fb2 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_2.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
                         fb2.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
-                        GameObject fb3 = Instantiate(this.sphere_2, this.sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_3.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
+                        GameObject fb3 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_3.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
                         fb3.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
-                        GameObject fb4 = Instantiate(this.sphere_2, this.sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_4.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
+                        GameObject fb4 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_4.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
                         fb4.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
                         sphSpawnTimer = 0;
                         GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().magicBallSound);

@@ -11,7 +11,7 @@ public class GetHeart : MonoBehaviour
         {
             col.GetComponent<GuneyStats>().health = col.GetComponent<GuneyStats>().health + (col.GetComponent<GuneyStats>().maxHealth / 100 * 12f);
             col.GetComponent<GuneyStats>().UpdateStats();
-            Text Damaga = Instantiate(col.GetComponent<GuneyController>().textHeal, col.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, col.GetComponent<GuneyController>().textSpawn.transform.parent) as Text;
+            Text Damaga = Instantiate(col.GetComponent<GuneyController>().textHeal, col.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, col.GetComponent<GuneyController>().textSpawn.transform.parent);
             Damaga.text = "+" + Mathf.RoundToInt(col.GetComponent<GuneyStats>().maxHealth / 100 * 12);
             col.GetComponent<GuneyController>().play(col.GetComponent<GuneyController>().getHeart);
             Destroy(gameObject);

@@ -41,7 +41,7 @@ public class iceThornsDarius : MonoBehaviour
         if (col.tag == "Finish") //Если лед соприкасается с предметом тэга Finish
         {
             // Hitting a Finish object removes the spawner itself, which ends the spawning.
-            Destroy(this.gameObject); //Уничтожение льда
+            Destroy(gameObject); //Уничтожение льда
         }
     }
 }
