@@ -306,7 +306,7 @@ public class EnemyStats : MonoBehaviour{
 				}
 			}
 		}
-		if(col.tag == "Missle"&&Health>0&&Health>0){
+		if(col.tag == "Missle"&&Health>0){
 			// With NoText set, the arrow deals no direct damage here. It still explodes or is
 			// destroyed, plays its sound and provokes the enemy below.
 			if(!col.GetComponent<Arrow>().NoText){ 
@@ -451,7 +451,7 @@ public class EnemyStats : MonoBehaviour{
 				explos.GetComponent<Arrow>().textYPosition = col.GetComponent<Arrow>().textYPosition;
 				col.GetComponent<Arrow>().Destr();
 			}
-			if(col.GetComponent<Arrow>().type == Arrow.Type.none|| col.GetComponent<Arrow>().type == Arrow.Type.onlyEnemyes && col.GetComponent<Arrow>().type!= Arrow.Type.none){
+			if(col.GetComponent<Arrow>().type == Arrow.Type.none|| col.GetComponent<Arrow>().type == Arrow.Type.onlyEnemyes){
 				col.GetComponent<Arrow>().Destr();
 			}
 			// Projectiles call agr(false), which provokes the enemy without the melee stagger or
@@ -716,7 +716,7 @@ public class EnemyStats : MonoBehaviour{
 	void agr(bool dt){
 		int i = Random.Range(0, 101);
 		if(GetComponent<crocoCont>()){
-			if(!GetComponent<crocoCont>().agr&&GetComponent<crocoCont>()){
+			if(!GetComponent<crocoCont>().agr){
 				GetComponent<crocoCont>().start();
 			}
 			if(dt){

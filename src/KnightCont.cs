@@ -133,7 +133,7 @@ public class KnightCont : MonoBehaviour {
                         GetComponent<Animator>().SetBool("Attack1_2", false);
                         GetComponent<Animator>().SetBool("Idle", true);
                         if (OnGround)
-                            rb.velocity = new Vector2(0, 0);
+                            rb.velocity = Vector2.zero;
                     }                  
                     // Only in stage 0: at 0.7 s the enemy re-aims at the hero and switches to the
                     // second swing animation.
@@ -155,7 +155,7 @@ public class KnightCont : MonoBehaviour {
                         GetComponent<Animator>().SetBool("Attack1_2", true);
                         at_1_1_one = true;
                         if (OnGround)
-                            rb.velocity = new Vector2(0, 0);
+                            rb.velocity = Vector2.zero;
                     }
                     if (attackTimer >= 1.2f && at_1_2_one == false && attack_1_Stage < 1)
                     {
@@ -184,11 +184,8 @@ public class KnightCont : MonoBehaviour {
                         GetComponent<Animator>().SetBool("Attack1_1", true);
                         GetComponent<Animator>().SetBool("Attack1_2", false);
                         if (OnGround)
-                            rb.velocity = new Vector2(0, 0);
-                        // Always true here because the enclosing condition already requires stage
-                        // < 1.
-                        if (attack_1_Stage < 1)
-                            attackTimer = 0;
+                            rb.velocity = Vector2.zero;
+                        attackTimer = 0;
                     
                         at_1_one = false;
                         at_1_1_one = false;
@@ -238,7 +235,7 @@ public class KnightCont : MonoBehaviour {
                 {
                     weaponCollider_2.SetActive(false);
                     if (OnGround)
-                        rb.velocity = new Vector2(0, 0);
+                        rb.velocity = Vector2.zero;
                 }
                 // Animation returns to idle at 1.55 s, but control passes to cooldown only at 1.7
                 // s.
@@ -423,8 +420,6 @@ public class KnightCont : MonoBehaviour {
                 weaponCollider.SetActive(false);
                 weaponCollider_2.SetActive(false);
                 dmgTimer += Time.deltaTime;
-                if (weaponCollider != null)
-                    weaponCollider.SetActive(false);
                 if (dmgTimer >= DamageTakenTime)
                 {
                     dmgTimer = 0;
