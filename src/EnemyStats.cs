@@ -23,7 +23,6 @@ public class EnemyStats : MonoBehaviour{
 	public int enemyID;
 	public Button bestiaryButton;
 	public Text killsText;
-	int kills;
 	
 	public Text trophyText;
 	

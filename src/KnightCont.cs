@@ -21,7 +21,6 @@ public class KnightCont : MonoBehaviour {
     private bool rotateReady=true;
     [Header("Атака")]
     private float attackTimer;
-    private bool attackOne;
     public bool attack_1;
     public GameObject weaponCollider;
     public Transform sword;

@@ -17,7 +17,6 @@ public class boarCont : MonoBehaviour
     //Атака
     [Header("Атака")]
     float attackTimer;
-    bool attackOne;
     public bool attack_1;
     public bool attack_2;
     bool jumpOne;
