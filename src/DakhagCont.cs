@@ -28,7 +28,7 @@ public class DakhagCont : MonoBehaviour {
 	bool RShake;
 	public GameObject RShakePoint;
 
-	bool skakeIsTrue;
+	bool snowShakeIsTrue;
 
 	public GameObject snowball;
 
@@ -66,7 +66,7 @@ public class DakhagCont : MonoBehaviour {
 	public AudioClip startSound;
 	public AudioClip landing;
 	public AudioClip fly;
-	bool fl;
+	bool flyPlayed;
 	bool pun1,pun2;
 	public AudioClip deadSound;
 
@@ -188,10 +188,10 @@ public class DakhagCont : MonoBehaviour {
 			if(attack_1)
 			{
 				actionTimer += Time.deltaTime;
-				if(actionTimer > 0.32f && fl == false)
+				if(actionTimer > 0.32f && flyPlayed == false)
 				{
 					GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(fly);
-					fl = true;
+					flyPlayed = true;
 				}
 				if(actionTimer > 0.9f)
 				{
@@ -202,7 +202,7 @@ public class DakhagCont : MonoBehaviour {
 					// so the landing always hits where the hero stands at 0.9 s.
 					transform.position = new Vector2(GetComponent<EnemyStats>().hero.transform.position.x,transform.position.y);
 					attack_2 = true;
-					fl = false;
+					flyPlayed = false;
 					actionTimer = 0;
 				}
 			}
@@ -211,10 +211,10 @@ public class DakhagCont : MonoBehaviour {
 			if(attack_2)
 			{
 				actionTimer += Time.deltaTime;
-				if(actionTimer > 0.05f && fl == false)
+				if(actionTimer > 0.05f && flyPlayed == false)
 				{
 					GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(fly);
-					fl = true;
+					flyPlayed = true;
 				}
 				if(actionTimer > 0.28f && attack_1_Shake == false)
 				{
@@ -229,7 +229,7 @@ public class DakhagCont : MonoBehaviour {
 				{
 					attack_2 = false;
 					attack_1_Shake = false;
-					fl = false;
+					flyPlayed = false;
 					GetComponent<Animator>().SetBool("Attack_1_2",false);
 					GetComponent<Animator>().SetBool("Idle",true);
 					cooldown = true;
@@ -362,12 +362,12 @@ public class DakhagCont : MonoBehaviour {
 			if(LShake)
 			{
 				actionTimer += Time.deltaTime;
-				if(actionTimer >= 0.13f && skakeIsTrue == false)
+				if(actionTimer >= 0.13f && snowShakeIsTrue == false)
 				{
 					GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().camShakeTimer = 0.5f;
 					GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().camShake = true;
 					GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(landing);
-					skakeIsTrue = true;
+					snowShakeIsTrue = true;
 					// Random.Range(-25,35) with ints gives -25..34. It is subtracted here, so the
 					// x offset from the camera is -34..25, and all the balls then fly right at
 					// 10..44.
@@ -413,7 +413,7 @@ public class DakhagCont : MonoBehaviour {
 					LShake = false;
 					rdyRShake = true;
 					actionTimer = 0f;
-					skakeIsTrue = false;
+					snowShakeIsTrue = false;
 				}
 			}
 
@@ -443,12 +443,12 @@ public class DakhagCont : MonoBehaviour {
 			if(RShake)
 			{
 				actionTimer += Time.deltaTime;
-				if(actionTimer >= 0.13f && skakeIsTrue == false)
+				if(actionTimer >= 0.13f && snowShakeIsTrue == false)
 				{
 					GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().camShakeTimer = 0.5f;
 					GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().camShake = true;
 					GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(landing);
-					skakeIsTrue = true;
+					snowShakeIsTrue = true;
 					// Here the offset is added, so the x is camera -25..+34, and the balls below
 					// fly left.
 					GameObject arr = Instantiate(snowball,new Vector2(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().cam.transform.position.x + Random.Range(-25,35),GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().cam.transform.position.y + 18),Quaternion.identity,GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
@@ -494,7 +494,7 @@ public class DakhagCont : MonoBehaviour {
 					RShake = false;
 					cooldown = true;
 					actionTimer = 0;
-					skakeIsTrue = false;
+					snowShakeIsTrue = false;
 				}
 			}
 
@@ -564,8 +564,8 @@ public class DakhagCont : MonoBehaviour {
 					// Projectiles are parented to the container of the hero's next-room
 					// destruction effect. Their lifetime is then tied to that room object, not to
 					// the boss.
-					GameObject missile = Instantiate(spikesMissile,spieksMissileSpawn.transform.position,Quaternion.identity,GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
-					missile.GetComponent<spikesMissile>().Guney = GetComponent<EnemyStats>().hero;
+					GameObject spikesIns = Instantiate(spikesMissile,spieksMissileSpawn.transform.position,Quaternion.identity,GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
+					spikesIns.GetComponent<spikesMissile>().Guney = GetComponent<EnemyStats>().hero;
 
 					GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().magicBallSound);
 

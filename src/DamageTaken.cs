@@ -12,7 +12,7 @@ public class DamageTaken : MonoBehaviour
         if (col.tag == "EnemyMissile" && col.GetComponent<Arrow>().type != Arrow.Type.Explosive && Guney.GetComponent<GuneyController>().DamageTaken == false && Guney.GetComponent<GuneyController>().Dead == false
             && Guney.GetComponent<GuneyController>().DamageTakenCooldown == false && Guney.GetComponent<GuneyController>().UnDamage == false)
         {
-            Text damageInpn = Instantiate(Guney.GetComponent<GuneyController>().text, Guney.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, Guney.GetComponent<GuneyController>().textSpawn.transform.parent);
+            Text damageText = Instantiate(Guney.GetComponent<GuneyController>().text, Guney.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, Guney.GetComponent<GuneyController>().textSpawn.transform.parent);
             if (col.GetComponent<Arrow>().damageType == Arrow.DamageType.physical)
             {
                 // Damage is damagePercent scaled by resist. damagePercent is divided by 100 before
@@ -20,12 +20,12 @@ public class DamageTaken : MonoBehaviour
                 // damage type other than physical or fire removes nothing, but a damage label is
                 // still spawned with no text set.
                 Guney.GetComponent<GuneyStats>().health -= (col.GetComponent<Arrow>().damagePercent / 100) * Guney.GetComponent<GuneyStats>().damageResist;
-                damageInpn.text = "-" + Mathf.RoundToInt(((col.GetComponent<Arrow>().damagePercent / 100) * Guney.GetComponent<GuneyStats>().damageResist));
+                damageText.text = "-" + Mathf.RoundToInt(((col.GetComponent<Arrow>().damagePercent / 100) * Guney.GetComponent<GuneyStats>().damageResist));
             }
             if (col.GetComponent<Arrow>().damageType == Arrow.DamageType.fire)
             {
                 Guney.GetComponent<GuneyStats>().health -= (col.GetComponent<Arrow>().damagePercent / 100) * Guney.GetComponent<GuneyStats>().magicResist;
-                damageInpn.text = "-" + Mathf.RoundToInt(((col.GetComponent<Arrow>().damagePercent / 100) * Guney.GetComponent<GuneyStats>().magicResist));
+                damageText.text = "-" + Mathf.RoundToInt(((col.GetComponent<Arrow>().damagePercent / 100) * Guney.GetComponent<GuneyStats>().magicResist));
             }
             float Difference = Guney.transform.position.x - col.transform.position.x;
             if (Difference >= 0)
@@ -176,8 +176,8 @@ public class DamageTaken : MonoBehaviour
             // ObjectDestroyed.LifeTime is read as the spike damage percent, with the same /100 ×
             // damageResist scaling as projectiles.
             Guney.GetComponent<GuneyStats>().health -= (col.GetComponent<ObjectDestroyed>().LifeTime / 100) * Guney.GetComponent<GuneyStats>().damageResist;
-            Text damageInpn = Instantiate(Guney.GetComponent<GuneyController>().text, Guney.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, Guney.GetComponent<GuneyController>().textSpawn.transform.parent);
-            damageInpn.text = "-" + Mathf.RoundToInt(((col.GetComponent<ObjectDestroyed>().LifeTime / 100) * Guney.GetComponent<GuneyStats>().damageResist));
+            Text damageText = Instantiate(Guney.GetComponent<GuneyController>().text, Guney.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, Guney.GetComponent<GuneyController>().textSpawn.transform.parent);
+            damageText.text = "-" + Mathf.RoundToInt(((col.GetComponent<ObjectDestroyed>().LifeTime / 100) * Guney.GetComponent<GuneyStats>().damageResist));
             // Spikes knock the hero back against the way he faces, not away from the spike's
             // position.
             if (Guney.GetComponent<GuneyController>().rotateRight == true)
@@ -212,8 +212,8 @@ public class DamageTaken : MonoBehaviour
             && Guney.GetComponent<GuneyController>().UnDamage == false && Guney.GetComponent<GuneyController>().DamageTakenCooldown == false)
         {
             Guney.GetComponent<GuneyStats>().health -= (col.GetComponent<CeilingSpikes>().damage / 100) * Guney.GetComponent<GuneyStats>().damageResist;
-            Text damageInpn = Instantiate(Guney.GetComponent<GuneyController>().text, Guney.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, Guney.GetComponent<GuneyController>().textSpawn.transform.parent);
-            damageInpn.text = "-" + Mathf.RoundToInt(((col.GetComponent<CeilingSpikes>().damage / 100) * Guney.GetComponent<GuneyStats>().damageResist));
+            Text damageText = Instantiate(Guney.GetComponent<GuneyController>().text, Guney.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, Guney.GetComponent<GuneyController>().textSpawn.transform.parent);
+            damageText.text = "-" + Mathf.RoundToInt(((col.GetComponent<CeilingSpikes>().damage / 100) * Guney.GetComponent<GuneyStats>().damageResist));
             float Difference = Guney.transform.position.x - col.transform.position.x;
             if (Difference < 0)
             {
@@ -250,8 +250,8 @@ public class DamageTaken : MonoBehaviour
         if (col.tag == "Barrier" && Guney.GetComponent<GuneyController>().Dead == false && Guney.GetComponent<GuneyController>().SkillPassTheBarrier == false && Guney.GetComponent<GuneyController>().UnDamage == false)
         {
             Guney.GetComponent<GuneyStats>().health -= 50;
-            Text damageInpn = Instantiate(Guney.GetComponent<GuneyController>().text, Guney.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, Guney.GetComponent<GuneyController>().textSpawn.transform.parent);
-            damageInpn.text = "-" + 50;
+            Text damageText = Instantiate(Guney.GetComponent<GuneyController>().text, Guney.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, Guney.GetComponent<GuneyController>().textSpawn.transform.parent);
+            damageText.text = "-" + 50;
             // The barrier's TimerOn flag selects the side it pushes the hero to: left when off,
             // right when on.
             if (col.GetComponent<ObjectDestroyed>().TimerOn == false)

@@ -47,7 +47,7 @@ public class EnemyStats : MonoBehaviour{
 	public bool poisoned;
 	float poisonTimer;
 	float startSpeed;
-	int poisonProks;
+	int poisonTicks;
     /// <summary>
     /// Records the movement speed of whichever controller is on this object so slows can be applied
     /// and undone relative to it. If several controllers are present, the last matching check below
@@ -158,23 +158,23 @@ public class EnemyStats : MonoBehaviour{
 		if(poisoned&&Health>0){
 			poisonTimer += Time.deltaTime;
 			// Each tick is 10% of the hero's current damage and ignores every resistance. Ticks
-			// come every 0.3 s, and poisonProks runs 0 to 4, so there are five ticks. For example,
+			// come every 0.3 s, and poisonTicks runs 0 to 4, so there are five ticks. For example,
 			// hero damage 50 gives 5 per tick and 25 in total over about 1.5 s.
-			if(poisonTimer>=0.3f&&poisonProks<=4){
+			if(poisonTimer>=0.3f&&poisonTicks<=4){
 				Health -= hero.GetComponent<GuneyStats>().damage/100f*10f;
 				Text clone = Instantiate(hero.GetComponent<GuneyController>().textPoison,textSpawn.transform.position,Quaternion.identity,textSpawn.transform.parent);
 				clone.text = "-" + Mathf.RoundToInt(hero.GetComponent<GuneyStats>().damage/100f*10f);
 				hero.GetComponent<GuneyController>().play(hero.GetComponent<GuneyController>().poisonDamage);
 				poisonTimer = 0f;
-				poisonProks++;
+				poisonTicks++;
 			}
 			// This check runs in the same frame as the fifth tick. Poison then ends and the speed
 			// goes back to 100% of startSpeed.
-			if(poisonProks>4){
+			if(poisonTicks>4){
 				poisoned = false;
 				speedChange(100f);
 				poisonTimer = 0f;
-				poisonProks = 0;
+				poisonTicks = 0;
 			}
 		}
 	}
@@ -708,17 +708,17 @@ public class EnemyStats : MonoBehaviour{
 	}
 	
 	/// <summary>
-	/// Makes the controller on this object aggressive. When dt is true, it may also stagger the
-	/// enemy and push it horizontally away from the hero, zeroing its vertical speed. A single roll
-	/// i in 0 to 100 is shared by every chance check in this call.
+	/// Makes the controller on this object aggressive. When stagger is true, it may also stagger
+	/// the enemy and push it horizontally away from the hero, zeroing its vertical speed. A single
+	/// roll in 0 to 100 is shared by every chance check in this call.
 	/// </summary>
-	void agr(bool dt){
-		int i = Random.Range(0, 101);
+	void agr(bool stagger){
+		int roll = Random.Range(0, 101);
 		if(GetComponent<crocoCont>()){
 			if(!GetComponent<crocoCont>().agr){
 				GetComponent<crocoCont>().start();
 			}
-			if(dt){
+			if(stagger){
 				GetComponent<crocoCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<crocoCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -738,7 +738,7 @@ public class EnemyStats : MonoBehaviour{
 			if(!GetComponent<livRoseCont>().agr){
 				GetComponent<livRoseCont>().start();
 			}
-			if(dt) {
+			if(stagger) {
 				GetComponent<livRoseCont>().DamageTaken = true;
 				float side = hero.transform.position.x-transform.position.x;
 				if(side>0) {
@@ -757,7 +757,7 @@ public class EnemyStats : MonoBehaviour{
 		}
 		// A roll below 50 is 50 chances out of 101. The stagger is only allowed while the
 		// controller's cooldown is set.
-		if(GetComponent<TreantaurController>()&&GetComponent<TreantaurController>().cooldown&&i<50&&dt){
+		if(GetComponent<TreantaurController>()&&GetComponent<TreantaurController>().cooldown&&roll<50&&stagger){
 			GetComponent<TreantaurController>().DamageTaken = true;
 			hero.GetComponent<GuneyController>().play(GetComponent<TreantaurController>().dmgTakenSound);
 			float side = hero.transform.position.x-transform.position.x;
@@ -772,7 +772,7 @@ public class EnemyStats : MonoBehaviour{
 			if(!GetComponent<swordCont>().agr){
 				GetComponent<swordCont>().start();
 			}
-			if(dt) {
+			if(stagger) {
 				GetComponent<swordCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<swordCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -791,7 +791,7 @@ public class EnemyStats : MonoBehaviour{
 			if(!GetComponent<magCont>().agr){
 				GetComponent<magCont>().start();
 			}
-			if(dt) {
+			if(stagger) {
 				GetComponent<magCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<magCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -808,7 +808,7 @@ public class EnemyStats : MonoBehaviour{
 		}
 		if(GetComponent<SoaringCont>()){
 			GetComponent<SoaringCont>().agr = true;
-			if(dt){
+			if(stagger){
 				GetComponent<SoaringCont>().dmgOn();
 			}
 		}
@@ -822,8 +822,8 @@ public class EnemyStats : MonoBehaviour{
 				GetComponent<dogDemonCont>().rot();
 				GetComponent<dogDemonCont>().agr = true;
 			}
-			// The check is i <= percentToDmg, so a percentToDmg of 0 still gives 1 chance in 101.
-			if(i<=GetComponent<dogDemonCont>().percentToDmg&&dt){
+			// The check is roll <= percentToDmg, so a percentToDmg of 0 still gives 1 chance in 101.
+			if(roll<=GetComponent<dogDemonCont>().percentToDmg&&stagger){
 				GetComponent<dogDemonCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<dogDemonCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -842,7 +842,7 @@ public class EnemyStats : MonoBehaviour{
 		}
 		if(GetComponent<mermanCont>()){
 			GetComponent<mermanCont>().agr = true;
-			if(!GetComponent<mermanCont>().attack&&!GetComponent<mermanCont>().attack_2&&dt){
+			if(!GetComponent<mermanCont>().attack&&!GetComponent<mermanCont>().attack_2&&stagger){
 				GetComponent<mermanCont>().dmgOn();
 			}
 		}
@@ -856,7 +856,7 @@ public class EnemyStats : MonoBehaviour{
 			GetComponent<GoonCont>().agr = true;
 			// The roll must be at most 50, which is 51 chances in 101, and only when the enemy is
 			// not attacking.
-			if(i<=50&&!GetComponent<GoonCont>().attack&&dt){
+			if(roll<=50&&!GetComponent<GoonCont>().attack&&stagger){
 				GetComponent<GoonCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<GoonCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -868,7 +868,7 @@ public class EnemyStats : MonoBehaviour{
 				}
 			}
 		}
-		if(GetComponent<KatsuroCont>()&&GetComponent<KatsuroCont>().cooldown&&i<55&&dt){
+		if(GetComponent<KatsuroCont>()&&GetComponent<KatsuroCont>().cooldown&&roll<55&&stagger){
 			GetComponent<KatsuroCont>().DamageTaken = true;
 			hero.GetComponent<GuneyController>().play(GetComponent<KatsuroCont>().dmgTakenSound);
 			float side = hero.transform.position.x-transform.position.x;
@@ -889,7 +889,7 @@ public class EnemyStats : MonoBehaviour{
 		}
 		if(GetComponent<stoneGolemCont>()){
 			GetComponent<stoneGolemCont>().agr = true;
-			if(dt&&i<40){
+			if(stagger&&roll<40){
 				GetComponent<stoneGolemCont>().DamageTaken = true;
 				float side = hero.transform.position.x-transform.position.x;
 				if(side>0) {
@@ -904,7 +904,7 @@ public class EnemyStats : MonoBehaviour{
 			if(!GetComponent<ScoutCont>().agr){
 				GetComponent<ScoutCont>().start();
 			}
-			if(dt&&!GetComponent<ScoutCont>().dash){
+			if(stagger&&!GetComponent<ScoutCont>().dash){
 				GetComponent<ScoutCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<ScoutCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -921,7 +921,7 @@ public class EnemyStats : MonoBehaviour{
 				GetComponent<archmageCont>().agr = true;
 				GetComponent<archmageCont>().cooldown = true;
 			}
-			if(dt&&GetComponent<archmageCont>().cooldown){
+			if(stagger&&GetComponent<archmageCont>().cooldown){
 				GetComponent<archmageCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<archmageCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -945,7 +945,7 @@ public class EnemyStats : MonoBehaviour{
 				GetComponent<KnightCont>().start();
 			}
 			// Enemies with attack flags cannot be staggered mid-attack. The chance is 40 in 101.
-			if(!GetComponent<KnightCont>().attack_1&&!GetComponent<KnightCont>().attack_2&&!GetComponent<KnightCont>().attack_3&&i<40&&dt){
+			if(!GetComponent<KnightCont>().attack_1&&!GetComponent<KnightCont>().attack_2&&!GetComponent<KnightCont>().attack_3&&roll<40&&stagger){
 				GetComponent<KnightCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<KnightCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -957,7 +957,7 @@ public class EnemyStats : MonoBehaviour{
 				}
 			}
 		}
-		if(GetComponent<MechoTrioCont>()&&GetComponent<MechoTrioCont>().cooldown&&i<35&&dt){
+		if(GetComponent<MechoTrioCont>()&&GetComponent<MechoTrioCont>().cooldown&&roll<35&&stagger){
 			GetComponent<MechoTrioCont>().DamageTaken = true;
 			hero.GetComponent<GuneyController>().play(GetComponent<MechoTrioCont>().RobotDmgTaken);
 			float side = hero.transform.position.x-transform.position.x;
@@ -972,7 +972,7 @@ public class EnemyStats : MonoBehaviour{
 			if(!GetComponent<archdemonCont>().agr){
 				GetComponent<archdemonCont>().start();
 			}
-			if(!GetComponent<archdemonCont>().attack_1&&!GetComponent<archdemonCont>().attack_2&&!GetComponent<archdemonCont>().attack_3&&i<40&&dt){
+			if(!GetComponent<archdemonCont>().attack_1&&!GetComponent<archdemonCont>().attack_2&&!GetComponent<archdemonCont>().attack_3&&roll<40&&stagger){
 				GetComponent<archdemonCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<archdemonCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -988,7 +988,7 @@ public class EnemyStats : MonoBehaviour{
 			if(!GetComponent<ShooterCont>().agr){
 				GetComponent<ShooterCont>().start();
 			}
-			if(!GetComponent<ShooterCont>().attack_1&&!GetComponent<ShooterCont>().attack_2&&i<40&&dt){
+			if(!GetComponent<ShooterCont>().attack_1&&!GetComponent<ShooterCont>().attack_2&&roll<40&&stagger){
 				GetComponent<ShooterCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<ShooterCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -1000,7 +1000,7 @@ public class EnemyStats : MonoBehaviour{
 				}
 			}
 		}
-		if(GetComponent<DariusGolemCont>()&&GetComponent<DariusGolemCont>().cooldown&&i<40&&dt){
+		if(GetComponent<DariusGolemCont>()&&GetComponent<DariusGolemCont>().cooldown&&roll<40&&stagger){
 			GetComponent<DariusGolemCont>().DamageTaken = true;
 			hero.GetComponent<GuneyController>().play(GetComponent<DariusGolemCont>().dmgTakenSound);
 			float side = hero.transform.position.x-transform.position.x;
@@ -1015,7 +1015,7 @@ public class EnemyStats : MonoBehaviour{
 			if(!GetComponent<spearCont>().agr){
 				GetComponent<spearCont>().start();
 			}
-			if(!GetComponent<spearCont>().dash&&dt){
+			if(!GetComponent<spearCont>().dash&&stagger){
 				GetComponent<spearCont>().DamageTaken = true;
 				hero.GetComponent<GuneyController>().play(GetComponent<spearCont>().dmgTakenSound);
 				float side = hero.transform.position.x-transform.position.x;
@@ -1035,81 +1035,81 @@ public class EnemyStats : MonoBehaviour{
 	/// </summary>
 	void poison(){
 		poisoned = true;
-		poisonProks = 0;
+		poisonTicks = 0;
 	}
 	/// <summary>
-	/// minusSpeed is the percentage of startSpeed to keep. For example, 70 with a startSpeed of 4
+	/// speedPercent is the percentage of startSpeed to keep. For example, 70 with a startSpeed of 4
 	/// gives 2.8, and 100 restores the original speed.
 	/// </summary>
-	void speedChange(float minusSpeed){
+	void speedChange(float speedPercent){
 		if(GetComponent<crocoCont>()){
-			GetComponent<crocoCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<crocoCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<spikedCont>()){
-			GetComponent<spikedCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<spikedCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<livRoseCont>()){
-			GetComponent<livRoseCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<livRoseCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<boarCont>()){
-			GetComponent<boarCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<boarCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<TreantaurController>()){
-			GetComponent<TreantaurController>().walkSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<TreantaurController>().walkSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<swordCont>()){
-			GetComponent<swordCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<swordCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<dogDemonCont>()){
-			GetComponent<dogDemonCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<dogDemonCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<magCont>()){
-			GetComponent<magCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<magCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		
 		if(GetComponent<SoaringCont>()){
-			GetComponent<SoaringCont>().moveObjSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<SoaringCont>().moveObjSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<morayCont>()){
-			GetComponent<morayCont>().moveObjSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<morayCont>().moveObjSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<GoonCont>()){
-			GetComponent<GoonCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<GoonCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<KatsuroCont>()){
-			GetComponent<KatsuroCont>().runSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<KatsuroCont>().runSpeed =  startSpeed/100*speedPercent;
 		}
 		
 		if(GetComponent<stoneGolemCont>()){
-			GetComponent<stoneGolemCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<stoneGolemCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<ScoutCont>()){
-			GetComponent<ScoutCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<ScoutCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<archmageCont>()){
-			GetComponent<archmageCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<archmageCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<KnightCont>()){
-			GetComponent<KnightCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<KnightCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<SorcererCont>()){
-			GetComponent<SorcererCont>().moveObjSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<SorcererCont>().moveObjSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<archdemonCont>()){
-			GetComponent<archdemonCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<archdemonCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<ShooterCont>()){
-			GetComponent<ShooterCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<ShooterCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<DariusGolemCont>()){
-			GetComponent<DariusGolemCont>().runSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<DariusGolemCont>().runSpeed =  startSpeed/100*speedPercent;
 		}
 		if(GetComponent<spearCont>()){
-			GetComponent<spearCont>().agrSpeed =  startSpeed/100*minusSpeed;
+			GetComponent<spearCont>().agrSpeed =  startSpeed/100*speedPercent;
 		}
         if (GetComponent<MovingEnemy>())
         {
-            GetComponent<MovingEnemy>().speed = startSpeed / 100 * minusSpeed;
+            GetComponent<MovingEnemy>().speed = startSpeed / 100 * speedPercent;
         }
 	}
 }

@@ -79,7 +79,7 @@ public class GaramonCont : MonoBehaviour
     public GameObject Trophy;
     private bool deadTime;
     private float dTimer;
-    private int dtimInt;
+    private int cutsceneStep;
     public GameObject whiteObj;
 
     private bool dialogueOn;
@@ -117,7 +117,7 @@ public class GaramonCont : MonoBehaviour
     private bool soldMove_1,soldMove_2, demMove_1, demMove_2;
     private float demRang;
     public Transform demPoint;
-    private bool aftD;
+    private bool afterDead;
 
     public GameObject SkipButton;
 
@@ -165,43 +165,43 @@ public class GaramonCont : MonoBehaviour
                     // before the cutscene starts.
                     Time.timeScale = 1;
                     deadTime = false;
-                    // dTimer is reused by the aftD sequence, so it must restart at zero here or
-                    // the cutscene steps would fire early.
+                    // dTimer is reused by the afterDead sequence, so it must restart at zero here
+                    // or the cutscene steps would fire early.
                     dTimer = 0;
                     BlackBack.GetComponent<Animator>().SetBool("Hide", true);
                     BlackBack.GetComponent<Animator>().SetBool("UnHide", false);
-                    aftD = true;
+                    afterDead = true;
                 }
             }
             #endregion
-            if (aftD) {
+            if (afterDead) {
                 dTimer += Time.deltaTime;
-                // dtimInt gates each cutscene step so that it fires once. The steps must keep
+                // cutsceneStep gates each cutscene step so that it fires once. The steps must keep
                 // their increasing thresholds, 1.7, 2.7, 4.7 and 5.5 seconds after time returns to
                 // normal.
-                if (dTimer >= 1.7 && dtimInt == 0) {
+                if (dTimer >= 1.7 && cutsceneStep == 0) {
                     GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().camFollowX = false;
                     GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().camFollowY = false;
                     GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().camFollowObject.transform.position = camPos.position;
                     // The camera is snapped straight to its target rather than followed, so no pan
                     // is visible behind the fade.
                     GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().cam.transform.position = GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().camFollowObject.transform.position;
-                    dtimInt++; }
-                if (dTimer >= 2.7 && dtimInt == 1) {
+                    cutsceneStep++; }
+                if (dTimer >= 2.7 && cutsceneStep == 1) {
                     BlackBack.GetComponent<Animator>().SetBool("Hide", false);
                     BlackBack.GetComponent<Animator>().SetBool("UnHide", true);
                     musicObj.GetComponent<AudioSource>().clip = menuMusic;
                     musicObj.SetActive(true);
-                    dtimInt++;
+                    cutsceneStep++;
                 }
-                if (dTimer >= 4.7 && dtimInt == 2) {
+                if (dTimer >= 4.7 && cutsceneStep == 2) {
                     dialogueObject.SetActive(true);
-                    dtimInt++;   }
+                    cutsceneStep++;   }
                 // If the dialogue was already ended, for example by skipping, before 5.5 s, the
-                // first line is never shown and dtimInt stays at 3.
-                if (dTimer >= 5.5 && dtimInt == 3 && !end) {
+                // first line is never shown and cutsceneStep stays at 3.
+                if (dTimer >= 5.5 && cutsceneStep == 3 && !end) {
                     dialogue_1.SetActive(true);
-                    dtimInt++;
+                    cutsceneStep++;
                 }
             }
             #region aftDead
@@ -586,14 +586,14 @@ public class GaramonCont : MonoBehaviour
                     sphSpawnTimer+=Time.deltaTime;
                     if (sphSpawnTimer >= 0.24f && spheres_2_Number < 7)
                     {
-                        GameObject fb1 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_1.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
-                        fb1.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
-                        GameObject fb2 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_2.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
-                        fb2.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
-                        GameObject fb3 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_3.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
-                        fb3.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
-                        GameObject fb4 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_4.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
-                        fb4.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
+                        GameObject sph1 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_1.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
+                        sph1.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
+                        GameObject sph2 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_2.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
+                        sph2.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
+                        GameObject sph3 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_3.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
+                        sph3.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
+                        GameObject sph4 = Instantiate(sphere_2, sphere_2_Spawner.position, sphere_2_Spawner.GetComponent<linkToSpheres>().sphere_4.transform.rotation, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
+                        sph4.GetComponent<Arrow>().Guney = GetComponent<EnemyStats>().hero;
                         sphSpawnTimer = 0;
                         GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().magicBallSound);
                         spheres_2_Number++;
@@ -1206,12 +1206,12 @@ public class GaramonCont : MonoBehaviour
     }
 
     /// <summary>
-    /// Ends the cutscene dialogue. s true sends the soldiers and both characters walking off.
+    /// Ends the cutscene dialogue. walkOff sends the soldiers and both characters walking off.
     /// Either way it sets 'end', so Update fades out and shows the ending screen.
     /// </summary>
-    public void endDialogue(bool s)
+    public void endDialogue(bool walkOff)
     {
-        if (s)
+        if (walkOff)
         {
             soldMove_1 = false;
             GuneyDi.GetComponent<Animator>().enabled = true;
@@ -1231,7 +1231,7 @@ public class GaramonCont : MonoBehaviour
             end = true;
             SkipButton.SetActive(false);
         }
-        if (!s)
+        if (!walkOff)
         {
             dialogueObject.GetComponent<Animator>().SetBool("Hide", true);
             end = true;

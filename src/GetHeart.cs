@@ -11,8 +11,8 @@ public class GetHeart : MonoBehaviour
         {
             col.GetComponent<GuneyStats>().health = col.GetComponent<GuneyStats>().health + (col.GetComponent<GuneyStats>().maxHealth / 100 * 12f);
             col.GetComponent<GuneyStats>().UpdateStats();
-            Text Damaga = Instantiate(col.GetComponent<GuneyController>().textHeal, col.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, col.GetComponent<GuneyController>().textSpawn.transform.parent);
-            Damaga.text = "+" + Mathf.RoundToInt(col.GetComponent<GuneyStats>().maxHealth / 100 * 12);
+            Text healText = Instantiate(col.GetComponent<GuneyController>().textHeal, col.GetComponent<GuneyController>().textSpawn.transform.position, Quaternion.identity, col.GetComponent<GuneyController>().textSpawn.transform.parent);
+            healText.text = "+" + Mathf.RoundToInt(col.GetComponent<GuneyStats>().maxHealth / 100 * 12);
             col.GetComponent<GuneyController>().play(col.GetComponent<GuneyController>().getHeart);
             Destroy(gameObject);
             one = true;

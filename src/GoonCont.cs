@@ -38,8 +38,8 @@ public class GoonCont : MonoBehaviour
 
     //Sound
     public AudioClip attackCycle;
-    float attCyc;
-    bool att;
+    float attackCycleTimer;
+    bool attackEndPlayed;
     public AudioClip attackEnd;
     public AudioClip dmgTakenSound;
     public AudioClip deadSound;
@@ -140,22 +140,22 @@ public class GoonCont : MonoBehaviour
                 
                 if (attackTimer >= 0.42f && attackTimer < 1.5f)
                 {
-                    attCyc += Time.deltaTime; //SOUND
-                    if (attCyc >= 0.24f)
+                    attackCycleTimer += Time.deltaTime; //SOUND
+                    if (attackCycleTimer >= 0.24f)
                     {
-                        GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(attackCycle); attCyc = 0;
+                        GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(attackCycle); attackCycleTimer = 0;
                     }
                 }
-                // att keeps the end sound to a single play per swing; it is reset when the swing
-                // finishes or a hit stops it.
-                if (attackTimer >= 1.8f && !att)
+                // attackEndPlayed keeps the end sound to a single play per swing; it is reset when
+                // the swing finishes or a hit stops it.
+                if (attackTimer >= 1.8f && !attackEndPlayed)
                 {
-                    GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(attackEnd); att = true; } //SOUND
+                    GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().play(attackEnd); attackEndPlayed = true; } //SOUND
 
                 
                 if (attackTimer >= 3.3f)
                 {
-                    attackTimer = 0f; attack = false; att = false; attCyc = 0;
+                    attackTimer = 0f; attack = false; attackEndPlayed = false; attackCycleTimer = 0;
                     cdAttack = true;
                 }
 
@@ -190,7 +190,7 @@ public class GoonCont : MonoBehaviour
                 GetComponent<Animator>().SetBool("Attack", false);
                 GetComponent<Animator>().SetBool("Run", false);
                 attack = false;
-                attackTimer = 0f; att = false;
+                attackTimer = 0f; attackEndPlayed = false;
 
                 dmgTimer += Time.deltaTime;
 
@@ -263,30 +263,30 @@ public class GoonCont : MonoBehaviour
         //  1. От 75% до 50%: Шанс 15%
         //  2. От 50% до 25%: Шанс 35%
         //  3. От 25% и менее: Шанс 60%
-        float rndRandom = Random.Range(0, 100);
+        float randomHeal = Random.Range(0, 100);
         // Hero health as a percentage, e.g. 30 of 120 gives 25, which lands in the lowest band.
-        float i = GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().health * 100 / GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().maxHealth;
+        float healthPercent = GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().health * 100 / GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().maxHealth;
         // Roll is an integer 0..99 stored as a float, so "<= 15" passes 16 values, giving 16%;
         // likewise 36% and 61% below. Above 75% health no heart drops.
-        if (i <= 75 && i > 50)
+        if (healthPercent <= 75 && healthPercent > 50)
         {
-            if (rndRandom <= 15)
+            if (randomHeal <= 15)
             {
                 Instantiate(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().heart,
                    transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
             }
         }
-        if (i <= 50 && i > 25)
+        if (healthPercent <= 50 && healthPercent > 25)
         {
-            if (rndRandom <= 35)
+            if (randomHeal <= 35)
             {
                 Instantiate(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().heart,
                    transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
             }
         }
-        if (i <= 25)
+        if (healthPercent <= 25)
         {
-            if (rndRandom <= 60)
+            if (randomHeal <= 60)
             {
                 Instantiate(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().heart,
                    transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);

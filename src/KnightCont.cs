@@ -505,16 +505,16 @@ public class KnightCont : MonoBehaviour {
         // Example: 30 of 80 health is 37.5%, which falls into the 50–25 band and drops a heart
         // when the roll is 35 or less.
         float randomHeal = Random.Range(0, 100);
-        float health = GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().health * 100 / GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().maxHealth;
-        if (health <= 75 && health > 50 && randomHeal <= 15)
+        float healthPercent = GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().health * 100 / GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().maxHealth;
+        if (healthPercent <= 75 && healthPercent > 50 && randomHeal <= 15)
         {
             Instantiate(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().heart, transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
         }
-        if (health <= 50 && health > 25 && randomHeal <= 35)
+        if (healthPercent <= 50 && healthPercent > 25 && randomHeal <= 35)
         {
             Instantiate(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().heart, transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
         }
-        if (health <= 25 && randomHeal <= 60)
+        if (healthPercent <= 25 && randomHeal <= 60)
         {
             Instantiate(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().heart, transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
         }
@@ -525,8 +525,8 @@ public class KnightCont : MonoBehaviour {
             float drop = Random.Range(0, 100);
             if (drop < percentToDropTrophy)
             {
-                GameObject itemGroud = Instantiate(trophy, transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
-                itemGroud.GetComponent<GetEnquip>().itemScript = trophyScript;
+                GameObject trophyBorn = Instantiate(trophy, transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
+                trophyBorn.GetComponent<GetEnquip>().itemScript = trophyScript;
                 GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().StatisticsScript.GetComponent<Statistics>().EquipmentsDropped++;
                 // Like the bestiary button above, Russian, Ukrainian and Belarusian pick the
                 // localized trophy text.

@@ -308,29 +308,29 @@ public class boarCont : MonoBehaviour
         //  1. От 75% до 50%: Шанс 15%
         //  2. От 50% до 25%: Шанс 35%
         //  3. От 25% и менее: Шанс 60%
-        float rndRandom = Random.Range(0, 100);
+        float randomHeal = Random.Range(0, 100);
         // Same bands as the goon: percent health, e.g. 60 of 80 gives 75, the 15-band; integer
         // roll 0..99 makes the odds 16/36/61%.
-        float i = GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().health * 100 / GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().maxHealth;
-        if (i <= 75 && i > 50)
+        float healthPercent = GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().health * 100 / GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().maxHealth;
+        if (healthPercent <= 75 && healthPercent > 50)
         {
-            if (rndRandom <= 15)
+            if (randomHeal <= 15)
             {
                 Instantiate(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().heart,
                    transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
             }
         }
-        if (i <= 50 && i > 25)
+        if (healthPercent <= 50 && healthPercent > 25)
         {
-            if (rndRandom <= 35)
+            if (randomHeal <= 35)
             {
                 Instantiate(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().heart,
                    transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);
             }
         }
-        if (i <= 25)
+        if (healthPercent <= 25)
         {
-            if (rndRandom <= 60)
+            if (randomHeal <= 60)
             {
                 Instantiate(GetComponent<EnemyStats>().hero.GetComponent<GuneyController>().heart,
                    transform.position, Quaternion.identity, GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().nextRoomObjects.GetComponent<ObjectDestroyed>().destrEffect.transform.parent);

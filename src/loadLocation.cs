@@ -239,8 +239,8 @@ public class loadLocation : MonoBehaviour
 	{
 	bool sound = true;
 	bool music = true;
-	bool brush = false;
-	int donG = PlayerPrefs.GetInt("DonGold");
+	bool bossRush = false;
+	int donGold = PlayerPrefs.GetInt("DonGold");
 	bool RemAdState = false;
 	if (PlayerPrefs.HasKey("RemAd")){
 	    RemAdState = true;
@@ -253,7 +253,7 @@ public class loadLocation : MonoBehaviour
 	}
 	if (PlayerPrefs.GetInt("BossRush") == 1)
 	{
-            brush = true;
+            bossRush = true;
 	}
         PlayerPrefs.DeleteAll();
 	if (!sound){
@@ -262,15 +262,15 @@ public class loadLocation : MonoBehaviour
 	if (!music){
 		PlayerPrefs.SetInt("music", 0);
 	}
-	if (brush)
+	if (bossRush)
 	{
             PlayerPrefs.SetInt("BossRush", 1);
 	}
 	if (RemAdState){
 	    PlayerPrefs.SetInt("RemAd", 1);
 	}
-        PlayerPrefs.SetInt("DonGold", donG);
-	PlayerPrefs.SetInt("Gold", donG);
+        PlayerPrefs.SetInt("DonGold", donGold);
+	PlayerPrefs.SetInt("Gold", donGold);
         SceneManager.LoadScene(0);
     }
     public void vk()
