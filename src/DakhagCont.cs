@@ -345,8 +345,8 @@ public class DakhagCont : MonoBehaviour {
 				{
 					runSpeed = -57f;
 				}
-				// Going by the code, this check has no upper bound: any position at or left of 14
-				// units past the point triggers the slam.
+				// This check has no upper bound: any position at or left of 14 units past the point
+				// triggers the slam.
 				if(rangeToGuney >= -14)
 				{
 					GetComponent<Animator>().SetBool("shake_1",false);
@@ -705,7 +705,7 @@ public class DakhagCont : MonoBehaviour {
 
 		GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().StatisticsScript.GetComponent<Statistics>().BossesKilled += 1;
 		// A discovered enemy is counted only if its bestiary entry was still closed. This check
-		// must come before line 648 opens it.
+		// must come before the entry is opened below.
 		if(GetComponent<EnemyStats>().bestiaryButton.GetComponent<EnemyBestiary>().IsOpen == false)
 		{
 				GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().StatisticsScript.GetComponent<Statistics>().EnemiesFound += 1;

@@ -122,8 +122,8 @@ public class DamageTaken : MonoBehaviour
                     Guney.GetComponent<GuneyStats>().debuffStatusText.text = "Слаб";
                 }
                 Guney.GetComponent<GuneyStats>().debuffStatus.SetActive(true);
-                // With zero arguments these calls presumably make the stat totals take the new
-                // weakness flag into account.
+                // With zero arguments these calls make the stat totals take the new weakness flag
+                // into account.
                 Guney.GetComponent<GuneyStats>().damageUpd(0, 0, 0);
                 Guney.GetComponent<GuneyStats>().armorUpd(0, 0, 0);
                 Guney.GetComponent<GuneyStats>().magResUpd(0, 0, 0);
@@ -131,9 +131,8 @@ public class DamageTaken : MonoBehaviour
             if (col.GetComponent<Arrow>().shackling && Guney.GetComponent<GuneyStats>().Immun == false)
             {
                 Guney.GetComponent<GuneyStats>().debuffOff();
-                // Halving happens once per shackling hit and runs after debuffOff. How speed is
-                // restored depends on debuffOff, so a second shackle while shackled can compound
-                // only if that call does not undo the halving first.
+                // Halving happens once per shackling hit and runs after debuffOff, which doubles the
+                // speed back first, so a second shackle while shackled does not compound.
                 Guney.GetComponent<GuneyController>().speed = (Guney.GetComponent<GuneyController>().speed / 2);
                 Guney.GetComponent<GuneyStats>().debuffTime = col.GetComponent<Arrow>().debuffDuration;
                 Guney.GetComponent<GuneyStats>().shackling = true;
@@ -204,8 +203,7 @@ public class DamageTaken : MonoBehaviour
                 Guney.GetComponent<GuneyController>().play(Guney.GetComponent<GuneyController>().damageTakenSound_3);
             }
             Guney.GetComponent<GuneyController>().DamageTaken = true;
-            // DTC is set negative on a spike hit, presumably to lengthen the timer that clears
-            // DamageTaken.
+            // DTC is set negative on a spike hit to lengthen the timer that clears DamageTaken.
             Guney.GetComponent<GuneyController>().DTC = -0.25f;
         }
         if (col.tag == "CeilingSpikes" && Guney.GetComponent<GuneyController>().DamageTaken == false && Guney.GetComponent<GuneyController>().Dead == false && Guney.GetComponent<GuneyController>().DamageTakenCooldown == false

@@ -10,9 +10,8 @@ public class dashDown : MonoBehaviour
         // already dead enemy further negative and replaying the hit.
         if (col.tag == "DashDownZone" && Guney.GetComponent<GuneyController>().dashDown == true && col.GetComponent<linkToScripts>().enemyScript.GetComponent<EnemyStats>().Health > 0)
         {
-            // A dash-down hit deals half of MainDamage. The label rounds the same half, so
-            // MainDamage 25 shows "-13" (12.5 rounded to the nearest even integer is 12 in Unity's
-            // banker's rounding, so "-12").
+            // A dash-down hit deals half of MainDamage. The label rounds the same half to the
+            // nearest even integer, as Unity does, so MainDamage 25 shows "-12".
             col.GetComponent<linkToScripts>().enemyScript.GetComponent<EnemyStats>().Health -= Guney.GetComponent<GuneyStats>().MainDamage / 2;
             Text damageIncomeText = Instantiate(Guney.GetComponent<GuneyController>().text, col.GetComponent<linkToScripts>().enemyScript.GetComponent<EnemyStats>().textSpawn.transform.position,
                 Quaternion.identity, col.GetComponent<linkToScripts>().enemyScript.GetComponent<EnemyStats>().textSpawn.transform.parent);

@@ -321,7 +321,7 @@ public class GaramonCont : MonoBehaviour
             #endregion
             #region attack_1
             // Attack 1 summons five spheres, then launches them one by one toward the hero every
-            // 0.4 s from 1.0 s, in the order s3, s2, s1, s4, s5 (centre, then outward). The attack
+            // 0.4 s from 1.0 s, in the order s3, s2, s1, s4, s5 (from left to right). The attack
             // ends at 3 s.
             if (attack_1)
             {
@@ -900,7 +900,7 @@ public class GaramonCont : MonoBehaviour
             demon.transform.position += demon.transform.right * 17f * Time.deltaTime;
         }
     }
-    #region Procedues
+    #region Procedures
 
     /// <summary>
     /// Story-mode death. It resets the animations and hazards, grants experience and statistics,

@@ -308,8 +308,6 @@ public class GoonCont : MonoBehaviour
 
                 GetComponent<EnemyStats>().hero.GetComponent<GuneyStats>().StatisticsScript.GetComponent<Statistics>().EquipmentsDropped++;
 
-                // Only Russian gets stateText here, unlike the bestiary button above, which also
-                // covers Belarusian and Ukrainian.
                 if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)
                 {
                     GetComponent<EnemyStats>().trophyText.text = GetComponent<EnemyStats>().trophyText.GetComponent<EnemyBestiary>().stateText;

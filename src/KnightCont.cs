@@ -501,7 +501,8 @@ public class KnightCont : MonoBehaviour {
             GetComponent<EnemyStats>().bestiaryButton.GetComponent<EnemyBestiary>().buttonText.text = GetComponent<EnemyStats>().bestiaryButton.GetComponent<EnemyBestiary>().EngStateText;
         }
         GetComponent<EnemyStats>().bestiaryButton.GetComponent<EnemyBestiary>().IsOpen = true;
-        // The heal roll is a float from 0 to 100, and the hero's health is taken as a percent.
+        // The heal roll is an integer 0..99 stored as a float, and the hero's health is taken as a
+        // percent.
         // Example: 30 of 80 health is 37.5%, which falls into the 50–25 band and drops a heart
         // when the roll is 35 or less.
         float randomHeal = Random.Range(0, 100);
