@@ -79,49 +79,47 @@ public class GoonCont : MonoBehaviour
             // goon would turn mid-swing.
             if (agr && !attack && !DamageTaken)
             {
+                #region Анимация и поворот
+
+                if (!rotateReady)
                 {
-                    #region Анимация и поворот
-
-                    if (!rotateReady)
+                    rotateTimer += Time.deltaTime;
+                    if (rotateTimer > 0.5f)
                     {
-                        rotateTimer += Time.deltaTime;
-                        if (rotateTimer > 0.5f)
-                        {
-                            rotateReady = true;
-                            rotateTimer = 0;
-                        }
+                        rotateReady = true;
+                        rotateTimer = 0;
                     }
-
-                    // Sign of rangeToGuney picks the facing: positive means the hero is to the
-                    // right. Zero leaves the facing unchanged.
-                    rangeToGuney = GetComponent<EnemyStats>().hero.transform.position.x - transform.position.x; //Расстояние до Гуни по Х
-                    heightToGuney = GetComponent<EnemyStats>().hero.transform.position.y - transform.position.y; //Расстояние до Гуни по Y
-
-                    if (rangeToGuney > 0 && rotateReady)
-                    { transform.rotation = Quaternion.Euler(0f, 0f, 0f); rotateReady = false; }
-                    if (rangeToGuney < 0 && rotateReady)
-                    { transform.rotation = Quaternion.Euler(0f, 180f, 0f); rotateReady = false; }
-                    
-
-                    if (OnGround)
-                    {
-                        GetComponent<Animator>().SetBool("Run", true);
-                        GetComponent<Animator>().SetBool("Jump", false);
-                        GetComponent<Animator>().SetBool("Idle", false);
-
-                    }
-                    if (!OnGround)
-                    {
-                        GetComponent<Animator>().SetBool("Jump", true);
-                        GetComponent<Animator>().SetBool("Idle", false);
-                        GetComponent<Animator>().SetBool("Run", false);
-                    }
-                    #endregion
-
-                    //Проверка возможности атаковать по расстоянию
-                    if (rangeToGuney < attackRange && rangeToGuney > -attackRange && heightToGuney < attackHeight && heightToGuney > -attackHeight && OnGround && !cdAttack)
-                    { attack = true; }
                 }
+
+                // Sign of rangeToGuney picks the facing: positive means the hero is to the
+                // right. Zero leaves the facing unchanged.
+                rangeToGuney = GetComponent<EnemyStats>().hero.transform.position.x - transform.position.x; //Расстояние до Гуни по Х
+                heightToGuney = GetComponent<EnemyStats>().hero.transform.position.y - transform.position.y; //Расстояние до Гуни по Y
+
+                if (rangeToGuney > 0 && rotateReady)
+                { transform.rotation = Quaternion.Euler(0f, 0f, 0f); rotateReady = false; }
+                if (rangeToGuney < 0 && rotateReady)
+                { transform.rotation = Quaternion.Euler(0f, 180f, 0f); rotateReady = false; }
+                
+
+                if (OnGround)
+                {
+                    GetComponent<Animator>().SetBool("Run", true);
+                    GetComponent<Animator>().SetBool("Jump", false);
+                    GetComponent<Animator>().SetBool("Idle", false);
+
+                }
+                if (!OnGround)
+                {
+                    GetComponent<Animator>().SetBool("Jump", true);
+                    GetComponent<Animator>().SetBool("Idle", false);
+                    GetComponent<Animator>().SetBool("Run", false);
+                }
+                #endregion
+
+                //Проверка возможности атаковать по расстоянию
+                if (rangeToGuney < attackRange && rangeToGuney > -attackRange && heightToGuney < attackHeight && heightToGuney > -attackHeight && OnGround && !cdAttack)
+                { attack = true; }
             }
 
             #region Когда атакует
